@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Added by DrawMesh.CreateBox to each drawn block.
+public class MeshDisplay : MonoBehaviour {
+}
