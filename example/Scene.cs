@@ -16,8 +16,9 @@ public static class Scene {
 		ball.AddComponent<BoxCollider>();
 		Add("BallSensor", ball).AddComponent<BallController>();
 
-		Add("PlayerController", null, 0, 0, -30).AddComponent<PlayerController>();
-		GameObject mainCamera = Add("MainCamera", Engine.Find("PlayerController"));
+		GameObject rig = Add("PlayerController", null, 0, 0, -30);
+		rig.AddComponent<PlayerController>();
+		GameObject mainCamera = Add("MainCamera", rig);
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
 		mainCamera.AddComponent<SunShafts>();
