@@ -59,7 +59,6 @@ namespace UnityEngine {
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color Lerp (Color c, Color d, float t) {
-			t = Mathf.Clamp01(t);
 			return new Color(Mathf.Lerp(c.r, d.r, t), Mathf.Lerp(c.g, d.g, t), Mathf.Lerp(c.b, d.b, t), Mathf.Lerp(c.a, d.a, t));
 		}
 		public override string ToString () { return string.Format("RGBA({0:0.00}, {1:0.00}, {2:0.00}, {3:0.00})", r, g, b, a); }
