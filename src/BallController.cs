@@ -42,6 +42,8 @@ public class BallController : MonoBehaviour {
 			// Retagging makes each floor fire once per visit; OnTriggerExit restores the tag.
 			other.gameObject.tag = "InactiveLevelFloor";
 			if(playerController.transform.eulerAngles.z != other.transform.eulerAngles.z) {
+				// A turn still under way gives way to the new floor's.
+				StopAllCoroutines();
 				StartCoroutine(SmoothDampAngleTo(other.transform.eulerAngles));
 			}
 		}
@@ -65,6 +67,9 @@ public class BallController : MonoBehaviour {
             playerController.gameObject.transform.eulerAngles = new Vector3(playerController.gameObject.transform.eulerAngles.x, playerController.gameObject.transform.eulerAngles.y, newMainCameraRotationZ);
 			yield return null;
 		}
+		// One smooth time leaves the ease short of the floor's angle, so the rig is set onto it.
+		playerController.gameObject.transform.eulerAngles = new Vector3(playerController.gameObject.transform.eulerAngles.x, playerController.gameObject.transform.eulerAngles.y, toEulerAngle.z);
+		dampRotateVelocity = 0f;
 		playerController.enablePlayerControl = true;
 		// Stores the floor's full Euler angles, not a direction.
 		worldUpVec = toEulerAngle;

@@ -73,6 +73,9 @@ public class DrawMesh : MonoBehaviour {
 	}
 
 	private void mouseMoveControl() {
+		// A press is read as the button going down between fixed steps, as a fixed step may miss
+		// the frame of GetKeyDown.
+		bool pressed = Input.GetKey(KeyCode.Mouse0) && !dragging;
 		if (Input.GetKey(KeyCode.Mouse0)) {
 			dragging = true;
 		} else {
@@ -81,7 +84,7 @@ public class DrawMesh : MonoBehaviour {
 			dragging = false;
 		}
 
-		if (Input.GetKeyDown(KeyCode.Mouse0)) {
+		if (pressed) {
 			mouseHit = MousePoint();
 			mouseHit.z = 0;
 			mousePosWhileDragging1 = mouseHit;

@@ -76,9 +76,9 @@ public class EndingPortal : MonoBehaviour {
 		float timeCounter = 0f;
 		while(timeCounter <= 2f) {
 			timeCounter += Time.deltaTime;
-			// timeCounter / 2 passes 1 on the last frame; Vector3.Lerp clamps, so the rotation
-			// ends at zero.
-			PlayerController.playerController.transform.rotation = Quaternion.Euler(Vector3.Lerp(startVec, endVec, timeCounter / 2f));
+			// Each angle turns the short way; timeCounter / 2 passes 1 on the last frame and
+			// Mathf.LerpAngle clamps, so the rotation ends at zero.
+			PlayerController.playerController.transform.rotation = Quaternion.Euler(new Vector3(Mathf.LerpAngle(startVec.x, endVec.x, timeCounter / 2f), Mathf.LerpAngle(startVec.y, endVec.y, timeCounter / 2f), Mathf.LerpAngle(startVec.z, endVec.z, timeCounter / 2f)));
 			yield return null;
 		}
 		yield return null;

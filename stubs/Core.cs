@@ -95,6 +95,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 		public void StartCoroutine (IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines () { Engine.StopCoroutines(this); }
 	}
 
 	// The parents' rotation is left out: a child's position is its parent's plus localPosition.

@@ -83,6 +83,8 @@ namespace UnityEngine {
 			Resume(r);
 		}
 
+		internal static void StopCoroutines (MonoBehaviour owner) { routines.RemoveAll(r => r.owner == owner); }
+
 		// null waits one frame, WaitForSeconds waits that much scaled time.
 		static void Resume (Routine r) {
 			r.frame = frame;

@@ -74,6 +74,7 @@ namespace UnityEngine {
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Clamp01 (float t) { return Math.Clamp(t, 0f, 1f); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+		public static float LerpAngle (float a, float b, float t) { return a + (Repeat(b - a + 180, 360) - 180) * Clamp01(t); }
 		public static float Repeat (float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static float PingPong (float t, float length) { return length - Abs(Repeat(t, 2 * length) - length); }
 

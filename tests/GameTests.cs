@@ -142,7 +142,7 @@ public class GameTests {
 		Frames(1);
 		Assert.Equal(PlayerController.ControlType.NoControl, PlayerController.playerController.curControlType);
 		Frames(20);
-		Assert.InRange(Find("PlayerController").transform.eulerAngles.z, 10f, 20f);
+		Assert.Equal(20f, Find("PlayerController").transform.eulerAngles.z, 3);
 		Assert.Equal(PlayerController.ControlType.DrawControl, PlayerController.playerController.curControlType);
 		Send("BallSensor", "OnTriggerExit", "Floor");
 		Assert.Equal("ActiveLevelFloor", Find("Floor").tag);
