@@ -74,7 +74,8 @@ namespace UnityEngine {
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Clamp01 (float t) { return Math.Clamp(t, 0f, 1f); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float LerpAngle (float a, float b, float t) { return a + (Repeat(b - a + 180, 360) - 180) * Clamp01(t); }
+		public static float DeltaAngle (float current, float target) { return Repeat(target - current + 180, 360) - 180; }
+		public static float LerpAngle (float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp01(t); }
 		public static float Repeat (float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 		public static float PingPong (float t, float length) { return length - Abs(Repeat(t, 2 * length) - length); }
 
@@ -88,8 +89,7 @@ namespace UnityEngine {
 		}
 
 		public static float SmoothDampAngle (float current, float target, ref float currentVelocity, float smoothTime) {
-			float delta = Repeat(target - current + 180, 360) - 180;
-			return SmoothDamp(current, current + delta, ref currentVelocity, smoothTime);
+			return SmoothDamp(current, current + DeltaAngle(current, target), ref currentVelocity, smoothTime);
 		}
 	}
 }
