@@ -44,7 +44,7 @@ public class AimObjController : MonoBehaviour {
 	void ColorLerp() {
 		// Pulses between the two colours with a 2 second period; needs at least two lerpColor
 		// entries.
-		float effectValue = Mathf.PingPong(Time.time, 1) / 1;
+		float effectValue = Mathf.PingPong(Time.time, 1);
 		gameObject.transform.FindChild("MainSphere").renderer.material.color = Color.Lerp(lerpColor[0], lerpColor[1], effectValue);
 	}
 

@@ -140,7 +140,7 @@ public class EndingPortal : MonoBehaviour {
 		ballObj.SetActiveRecursively(false);
 		while(timeCounter <= 1f) {
 			timeCounter  += Time.deltaTime;
-			mainCamera.GetComponent<SunShafts>().sunShaftIntensity = Mathf.Lerp(0.98f, 100f, timeCounter / 1f);
+			mainCamera.GetComponent<SunShafts>().sunShaftIntensity = Mathf.Lerp(0.98f, 100f, timeCounter);
 			yield return null;
 		}
 		yield return new WaitForSeconds(2f);

@@ -19,7 +19,7 @@ public class ForceAdder : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		if(other.tag == "BallObj") {
 			SoundController.soundController.PlaySound("BoosterSound");
-			Vector3 addingForce = (transform.right) * forceScale;
+			Vector3 addingForce = transform.right * forceScale;
 			other.gameObject.rigidbody.AddForce(addingForce);
 			// The booster sets player control to isPlayerControlEnabled, so it can lock or release
 			// it.

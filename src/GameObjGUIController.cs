@@ -7,10 +7,9 @@ public class GameObjGUIController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		float aspect = Screen.width / Screen.height;
 		// Offsets scale from a 1920x1080 layout, e.g. 40 pixels becomes 20 at 960 wide. Depth is
 		// the z distance to the camera, and z is restored exactly afterwards.
-		Vector3 pos1 = Camera.main.ScreenToWorldPoint(new Vector3(0 + Screen.width * 40f / 1920f, Screen.height - (Screen.height * 35f / 1080f), leftUpCornerGUIObj.transform.position.z - Camera.main.transform.position.z));
+		Vector3 pos1 = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width * 40f / 1920f, Screen.height - (Screen.height * 35f / 1080f), leftUpCornerGUIObj.transform.position.z - Camera.main.transform.position.z));
 		pos1.z = leftUpCornerGUIObj.transform.position.z;
 		leftUpCornerGUIObj.transform.position = pos1;
 
