@@ -63,12 +63,12 @@ public class BallController : MonoBehaviour {
 		float timeCounter = 0f;
 		while(timeCounter < dampRotateSmoothTime) {
 			timeCounter += Time.deltaTime;
-			float newMainCameraRotationZ = Mathf.SmoothDampAngle(playerController.gameObject.transform.eulerAngles.z, toEulerAngle.z, ref dampRotateVelocity, dampRotateSmoothTime);
-            playerController.gameObject.transform.eulerAngles = new Vector3(playerController.gameObject.transform.eulerAngles.x, playerController.gameObject.transform.eulerAngles.y, newMainCameraRotationZ);
+			float newMainCameraRotationZ = Mathf.SmoothDampAngle(playerController.transform.eulerAngles.z, toEulerAngle.z, ref dampRotateVelocity, dampRotateSmoothTime);
+            playerController.transform.eulerAngles = new Vector3(playerController.transform.eulerAngles.x, playerController.transform.eulerAngles.y, newMainCameraRotationZ);
 			yield return null;
 		}
 		// One smooth time leaves the ease short of the floor's angle, so the rig is set onto it.
-		playerController.gameObject.transform.eulerAngles = new Vector3(playerController.gameObject.transform.eulerAngles.x, playerController.gameObject.transform.eulerAngles.y, toEulerAngle.z);
+		playerController.transform.eulerAngles = new Vector3(playerController.transform.eulerAngles.x, playerController.transform.eulerAngles.y, toEulerAngle.z);
 		dampRotateVelocity = 0f;
 		playerController.enablePlayerControl = true;
 		// Stores the floor's full Euler angles, not a direction.

@@ -153,7 +153,7 @@ public class DrawMesh : MonoBehaviour {
         
         GameObject individualBlock = new GameObject("Block" + meshCount);
         //container
-        individualBlock.transform.parent = generatedBlockContainer.gameObject.transform;
+        individualBlock.transform.parent = generatedBlockContainer.transform;
 
 		Mesh mesh = new Mesh();
 		individualBlock.AddComponent("MeshFilter");

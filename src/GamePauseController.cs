@@ -32,7 +32,7 @@ public class GamePauseController : MonoBehaviour {
 		Global.gameStatus = Global.GameStatus.InGame;
 		Time.timeScale = 1f;
 		SoundController.soundController.SetMasterVolume(1f);
-		pauseScreenGameObject.gameObject.SetActiveRecursively(false);
+		pauseScreenGameObject.SetActiveRecursively(false);
 		Global.isRenderUICamera = true;
 	}
 }

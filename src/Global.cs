@@ -11,6 +11,6 @@ public class Global {
 	/// <summary>
 	/// Starts as InGame, value 0, when the type is first used.
 	/// </summary>
-	public static Global.GameStatus gameStatus;
+	public static GameStatus gameStatus;
 	public static bool isRenderUICamera = true;
 }
