@@ -119,11 +119,11 @@ public class DrawMesh : MonoBehaviour {
 	private Vector3 MousePoint() {
 		// Mask 256 is bit 8, so only colliders on layer 8 give a draw point; on a miss hit.point
 		// is Vector3.zero.
-		int N = 256;
+		int layerMask = 256;
 		Ray ray = GameObject.FindWithTag("MainCamera").camera.ScreenPointToRay (Input.mousePosition);
 		RaycastHit hit;
 		//define the mask
-		Physics.Raycast(ray, out hit, 1000, N);
+		Physics.Raycast(ray, out hit, 1000, layerMask);
 
 		return hit.point;
 	}

@@ -150,14 +150,14 @@ public class EndingPortal : MonoBehaviour {
 		yield return new WaitForSeconds(1.5f);
 		
 		creditObj.SetActiveRecursively(true);
-		Vector3 endPosition = new Vector3(545, 695, 2678);
-		Vector3 startPosition = creditObj.transform.position;
+		Vector3 creditEndPosition = new Vector3(545, 695, 2678);
+		Vector3 creditStartPosition = creditObj.transform.position;
 		timeCounter = 0f;
 		while(timeCounter < 20f) {
 			timeCounter += Time.deltaTime;
 			// The loop ends at 20 seconds but the lerp divides by 60, so the credits cover a third
-			// of the way to endPosition.
-			creditObj.transform.position = Vector3.Lerp(startPosition, endPosition, timeCounter / 60f);
+			// of the way to creditEndPosition.
+			creditObj.transform.position = Vector3.Lerp(creditStartPosition, creditEndPosition, timeCounter / 60f);
 			yield return null;
 		}
 		blackScreen.enabled = true;
