@@ -75,11 +75,11 @@ public static class Program {
 	}
 
 	static string Text (object value) {
-		if (value is UnityEngine.Object) {
-			return ((UnityEngine.Object)value).name;
+		if (value is UnityEngine.Object obj) {
+			return obj.name;
 		}
-		if (value is Array) {
-			return "[" + string.Join(", ", ((Array)value).Cast<object>().Select(Text)) + "]";
+		if (value is Array array) {
+			return "[" + string.Join(", ", array.Cast<object>().Select(Text)) + "]";
 		}
 		return Convert.ToString(value);
 	}

@@ -136,7 +136,7 @@ public static class Scene {
 		GameObject item = Add(name, null, x, 5, 0);
 		item.AddComponent<BoxCollider>();
 		AimObjController aim = item.AddComponent<AimObjController>();
-		aim.currElementType = (AimObjController.ElementType)System.Enum.Parse(typeof(AimObjController.ElementType), name);
+		aim.currElementType = System.Enum.Parse<AimObjController.ElementType>(name);
 		aim.isCheckPoint = isCheckPoint;
 		aim.thisProgressCounter = (int)aim.currElementType + 1;
 		aim.rotationSpeed = new Vector3(0, 90, 0);
